@@ -33,6 +33,8 @@ namespace IXVAVAN.Client.Views
             });
 
             showSoru(0);
+            // Shown again once the page is on screen, so that it can take the keyboard (F1).
+            Load += (sender, e) => showSoru(index);
             timer.Tick += timer_Tick;
             timer.Enabled = true;
             timer_Tick(null, EventArgs.Empty);
@@ -52,12 +54,12 @@ namespace IXVAVAN.Client.Views
             Provider.SoundStopAll();
             if (viewSoru != null)
                 viewSoru.Dispose();
+            // Mono leaves the keyboard nowhere when the focused option is disposed; F1 needs it here.
+            Focus();
             index = i;
             viewSoru = new ViewSoru(sorular[i]) { Location = new Point(10, 40) };
             panel.Controls.Add(viewSoru);
             lblSoruNo.Text = "Soru " + (i + 1) + " / " + sorular.Count;
-            // Mono leaves the keyboard nowhere when the focused option is disposed; F1 needs it here.
-            Focus();
         }
 
         private void timer_Tick(object sender, EventArgs e)
