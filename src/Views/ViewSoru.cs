@@ -23,9 +23,8 @@ namespace IXVAVAN.Client.Views
             AutoScroll = true;
 
             View.AddLabel(this, "lblName", Soru.SoruNo + ". " + Soru.Name, 0, 0, 780, 30).Font = new Font("Segoe UI", 12F, FontStyle.Bold);
-            top = 35;
             if (!string.IsNullOrEmpty(Soru.Description))
-                View.AddLabel(this, "lblDescription", Soru.Description, 0, top, 780, 60);
+                View.AddLabel(this, "lblDescription", Soru.Description, 0, 35, 780, 60);
             top = 100;
             if (!string.IsNullOrEmpty(Soru.Picture))
                 add(new PictureBox { Name = "picPicture", Image = Provider.GetImageMedya(Soru.Picture), SizeMode = PictureBoxSizeMode.Zoom, Size = new Size(320, 180) });

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Net;
@@ -17,7 +18,7 @@ namespace IXVAVAN.Client.Views
             {
                 ogrenci.AvatarImage = Image.FromStream(new MemoryStream(new WebClient().DownloadData(Provider.Settings.UrlBase + ogrenci.Avatar)));
             }
-            catch (System.Exception)
+            catch (Exception)
             {
                 ogrenci.AvatarImage = Properties.Resources.logo;
             }
