@@ -110,7 +110,6 @@ namespace IXVAVAN.Client
 
         private void resetMainForm()
         {
-            Controls.Clear();
             showView(new ViewMain());
         }
         #endregion

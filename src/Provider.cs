@@ -181,8 +181,8 @@ namespace IXVAVAN.Client
 
         public static void DrawDefaultBackground(Graphics graphics, Control control)
         {
-            var brush = new SolidBrush(Color.FromArgb(255, 52, 78, 103));
-            graphics.FillRectangle(brush, 0, 0, control.Width, control.Height);
+            using (var brush = new SolidBrush(Color.FromArgb(255, 52, 78, 103)))
+                graphics.FillRectangle(brush, 0, 0, control.Width, control.Height);
             graphics.DrawImage(Properties.Resources.ust, 0, 0);
             graphics.DrawImage(Properties.Resources.alt, 0, control.Height - 78);
         }
@@ -191,10 +191,8 @@ namespace IXVAVAN.Client
         {
             if (CurrentOgrenci.Medya.ContainsKey(href))
             {
-                using (MemoryStream ms = new MemoryStream(CurrentOgrenci.Medya[href]))
-                {
-                    return (Bitmap)Bitmap.FromStream(ms);
-                }
+                // The bitmap reads from its stream for as long as it lives, so the stream stays open.
+                return (Bitmap)Bitmap.FromStream(new MemoryStream(CurrentOgrenci.Medya[href]));
             }
             else
             {

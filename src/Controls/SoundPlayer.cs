@@ -83,8 +83,11 @@ namespace IXVAVAN.Client.Controls
 
         private void timer_Tick(object sender, EventArgs e)
         {
-            // Once the ratio reaches 1.0 the player stops, so the button goes back to play.
-            if(Playing && Provider.SoundPlayedRatio()>=1.0f) 
+            // Once another player has taken the sound, this one only drops its flag. Once the
+            // ratio reaches 1.0 the player stops, so the button goes back to play.
+            if (Playing && Provider.SoundNowPlaying != SoundLink)
+                playing = false;
+            else if(Playing && Provider.SoundPlayedRatio()>=1.0f) 
                 Playing=false;
             // Only the player whose file the Provider is currently playing shows progress. The
             // others reset to 00:00.

@@ -142,8 +142,9 @@ namespace IXVAVAN.Client.Controls
             {
                 case RecorderState.ReadyToRecord: Recording = true; break;
                 // Assigning SoundLink to itself re-checks the disk, so a finished take sets
-                // recorded and shows the player.
-                case RecorderState.Recording: Recording = false; soundPlayer.Playing = false; SoundLink = SoundLink; break;
+                // recorded and shows the player. The player's link is cleared first, so that it
+                // reloads a new take on the same path and shows its length.
+                case RecorderState.Recording: Recording = false; soundPlayer.Playing = false; soundPlayer.SoundLink = null; SoundLink = SoundLink; break;
                 case RecorderState.Recorded:
                 case RecorderState.Playing:
                     soundPlayer.Playing = false;

@@ -16,6 +16,7 @@ namespace IXVAVAN.Client.Tests
         public void Recorder_TakeLeavesItsWav_AnswersTheSpeakingQuestion_AndShowsItsLength()
         {
             Provider.LoginForStudent("ABC123");
+            Provider.SorularinDosyalariniIndir(null, null);
             var soru = new QuizSoru { Bolum = "KonusmaKarsilikli", Keyword = "S105" };
             File.Delete(Provider.GetUserPath("S105.wav"));
             Assert.Equal("", soru.Cevap);
@@ -29,6 +30,32 @@ namespace IXVAVAN.Client.Tests
             Assert.Equal(RecorderState.Recorded, recorder.State);
             Assert.Equal("ok", soru.Cevap);
             Assert.Equal("/ 00:01", Find<Label>(recorder, "lblTimeTotal").Text);
+
+            // A new take on the same path, once the old file is gone, shows its own length.
+            File.Delete(Provider.GetUserPath("S105.wav"));
+            Click(recorder, "picRecord");
+            Click(recorder, "picRecord");
+            Assert.Equal(RecorderState.Recording, recorder.State);
+            System.Threading.Thread.Sleep(2200);
+            Click(recorder, "picRecord");
+            Assert.Equal("/ 00:02", Find<Label>(recorder, "lblTimeTotal").Text);
+        }
+
+        [Fact]
+        public void Player_StartingAnotherPlayer_LetsTheFirstGo()
+        {
+            Provider.LoginForStudent("ABC123");
+            Provider.SorularinDosyalariniIndir(null, null);
+            using (var soruSesi = new SoundPlayer { SoundLink = "/UserFiles/dinleme.wav" })
+            using (var kayit = new SoundPlayer { SoundLink = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserFiles", "dinleme.wav") })
+            {
+                Click(soruSesi, "picPlay");
+                Click(kayit, "picPlay");
+                Pump(() => false, 300);
+
+                Assert.False(soruSesi.Playing);
+                Assert.True(kayit.Playing);
+            }
         }
 
         [Fact]
