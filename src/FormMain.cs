@@ -98,12 +98,11 @@ namespace IXVAVAN.Client
 
             // Set before the view is added, so the view can call back for navigation.
             view.MainForm = this;
-            var c = (Control)view;
-            c.Width = this.Width;
-            c.Height = this.Height;
-            c.Dock = DockStyle.Fill;
+            view.Width = this.Width;
+            view.Height = this.Height;
+            view.Dock = DockStyle.Fill;
             
-            Controls.Add(c);
+            Controls.Add(view);
             ResumeLayout(false);
         }
 

@@ -136,7 +136,7 @@ namespace IXVAVAN.Client
 
             foreach (var path in Medyalar)
             {
-                string uri = IXVAVAN.Client.Properties.Settings.Default.UrlBase + path;
+                string uri = Settings.UrlBase + path;
                 try
                 {
                     // A failed download leaves no entry, so GetImageMedya shows the logo and
@@ -176,7 +176,7 @@ namespace IXVAVAN.Client
             control.Left = (container.Width - control.Width) / 2;
             control.Top = (container.Height - control.Height) / 2;
             if (control.Top > 200)
-                control.Top = control.Top = 200;
+                control.Top = 200;
         }
 
         public static void DrawDefaultBackground(Graphics graphics, Control control)
@@ -306,9 +306,7 @@ namespace IXVAVAN.Client
             if (!Directory.Exists(Path.Combine(userPath, CurrentOgrenci.Keyword)))
                 Directory.CreateDirectory(Path.Combine(userPath, CurrentOgrenci.Keyword));
 
-            string ret = Path.Combine(userPath, CurrentOgrenci.Keyword, fileName);
-
-            return ret;
+            return Path.Combine(userPath, CurrentOgrenci.Keyword, fileName);
         }
 
         public static string GetIXVAVANPath()
