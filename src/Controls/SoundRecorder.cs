@@ -28,7 +28,7 @@ namespace IXVAVAN.Client.Controls
         private PictureBox picRecord;
         private ToolTip toolTip;
         private SoundPlayer soundPlayer;
-        private PictureBox pictureBox1;
+        private PictureBox picStop;
         private System.ComponentModel.IContainer components = null;
 
         #endregion
@@ -204,9 +204,9 @@ namespace IXVAVAN.Client.Controls
             this.picRecord = new System.Windows.Forms.PictureBox();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.soundPlayer = new IXVAVAN.Client.Controls.SoundPlayer();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.picStop = new System.Windows.Forms.PictureBox();
             ((System.ComponentModel.ISupportInitialize)(this.picRecord)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picStop)).BeginInit();
             this.SuspendLayout();
             // 
             // timerRecorder
@@ -241,20 +241,20 @@ namespace IXVAVAN.Client.Controls
             this.soundPlayer.TabIndex = 24;
             this.soundPlayer.Visible = false;
             // 
-            // pictureBox1
+            // picStop
             // 
-            this.pictureBox1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.pictureBox1.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureBox1.Image = global::IXVAVAN.Client.Properties.Resources.player_stop;
-            this.pictureBox1.InitialImage = null;
-            this.pictureBox1.Location = new System.Drawing.Point(42, 0);
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new System.Drawing.Size(39, 38);
-            this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureBox1.TabIndex = 25;
-            this.pictureBox1.TabStop = false;
-            this.toolTip.SetToolTip(this.pictureBox1, "Kaydı Başlat");
-            this.pictureBox1.Click += new System.EventHandler(this.picRecord_Click);
+            this.picStop.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.picStop.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.picStop.Image = global::IXVAVAN.Client.Properties.Resources.player_stop;
+            this.picStop.InitialImage = null;
+            this.picStop.Location = new System.Drawing.Point(42, 0);
+            this.picStop.Name = "picStop";
+            this.picStop.Size = new System.Drawing.Size(39, 38);
+            this.picStop.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.picStop.TabIndex = 25;
+            this.picStop.TabStop = false;
+            this.toolTip.SetToolTip(this.picStop, "Kaydı Başlat");
+            this.picStop.Click += new System.EventHandler(this.picRecord_Click);
             // 
             // SoundRecorder
             // 
@@ -262,12 +262,12 @@ namespace IXVAVAN.Client.Controls
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(55)))), ((int)(((byte)(79)))), ((int)(((byte)(103)))));
             this.Controls.Add(this.soundPlayer);
             this.Controls.Add(this.picRecord);
-            this.Controls.Add(this.pictureBox1);
+            this.Controls.Add(this.picStop);
             this.Margin = new System.Windows.Forms.Padding(0);
             this.Name = "SoundRecorder";
             this.Size = new System.Drawing.Size(440, 40);
             ((System.ComponentModel.ISupportInitialize)(this.picRecord)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picStop)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -30,18 +30,18 @@ namespace IXVAVAN.Client.Views
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ViewMain));
             this.panel = new System.Windows.Forms.Panel();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.picLogo = new System.Windows.Forms.PictureBox();
             this.lblCikis = new System.Windows.Forms.Label();
             this.lblYonetim = new System.Windows.Forms.Label();
             this.lblSinav = new System.Windows.Forms.Label();
             this.panel.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picLogo)).BeginInit();
             this.SuspendLayout();
             // 
             // panel
             // 
             this.panel.BackColor = System.Drawing.Color.Transparent;
-            this.panel.Controls.Add(this.pictureBox1);
+            this.panel.Controls.Add(this.picLogo);
             this.panel.Controls.Add(this.lblCikis);
             this.panel.Controls.Add(this.lblYonetim);
             this.panel.Controls.Add(this.lblSinav);
@@ -50,17 +50,17 @@ namespace IXVAVAN.Client.Views
             this.panel.Size = new System.Drawing.Size(477, 402);
             this.panel.TabIndex = 4;
             // 
-            // pictureBox1
+            // picLogo
             // 
-            this.pictureBox1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.pictureBox1.Image = IXVAVAN.Client.Properties.Resources.logo;
-            this.pictureBox1.InitialImage = null;
-            this.pictureBox1.Location = new System.Drawing.Point(32, 65);
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new System.Drawing.Size(419, 148);
-            this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureBox1.TabIndex = 7;
-            this.pictureBox1.TabStop = false;
+            this.picLogo.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.picLogo.Image = IXVAVAN.Client.Properties.Resources.logo;
+            this.picLogo.InitialImage = null;
+            this.picLogo.Location = new System.Drawing.Point(32, 65);
+            this.picLogo.Name = "picLogo";
+            this.picLogo.Size = new System.Drawing.Size(419, 148);
+            this.picLogo.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.picLogo.TabIndex = 7;
+            this.picLogo.TabStop = false;
             // 
             // lblCikis
             // 
@@ -117,7 +117,7 @@ namespace IXVAVAN.Client.Views
             this.SizeChanged += new System.EventHandler(this.ViewMain_SizeChanged);
             this.panel.ResumeLayout(false);
             this.panel.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picLogo)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -128,6 +128,6 @@ namespace IXVAVAN.Client.Views
         private System.Windows.Forms.Label lblYonetim;
         private System.Windows.Forms.Label lblSinav;
         private System.Windows.Forms.Label lblCikis;
-        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.PictureBox picLogo;
     }
 }
