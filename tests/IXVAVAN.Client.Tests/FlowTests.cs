@@ -7,7 +7,7 @@ using static IXVAVAN.Client.Tests.ExamFixture;
 
 namespace IXVAVAN.Client.Tests
 {
-    /// <summary>The jobs as the program joins them: FormMain, its channels and the views.</summary>
+    /// <summary>The pages as the program joins them: FormMain, its channels and the views.</summary>
     [Collection("Exam")]
     public class FlowTests
     {
